@@ -8,6 +8,7 @@ using UnityEngine.UI;
 public class MENU_CharacterShowcase : MonoBehaviour
 {
     [SerializeField] private Sprite[] walkFrames;
+    [SerializeField] private RectTransform[] maskTransforms;
     private Animator walkAnimator;
 
     /// <summary>

@@ -12,7 +12,11 @@ using UnityEngine.InputSystem;
 /// </summary>
 public class MENU_MenuController : MonoBehaviour
 {
-    private GameObject settingsPanel;
+    [SerializeField] private Button startGameButton;
+    [SerializeField] private Button continueGameButton;
+    [SerializeField] private Button settingsButton;
+    [SerializeField] private Button exitButton;
+    [SerializeField] private GameObject settingsPanel;
 
     public void SetupButtons(Button start, Button cont, Button settings, Button exit, GameObject settingsPnl)
     {

@@ -6,6 +6,8 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class MENU_SceneLoader : MonoBehaviour
 {
+    [SerializeField] private CanvasGroup fadeOverlay;
+
     public static void LoadScene(string sceneName)
     {
         // Music must exist before the old scene unloads, otherwise playback would break on the
