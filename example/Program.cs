@@ -21,7 +21,9 @@ while ((line = Console.ReadLine()) != null)
             if (!EditorApplication.ExecuteMenuItem(argument)) Console.WriteLine("No menu item: " + argument);
             break;
         case "play":
+            // The editor runs the first frame at once, before anything can be clicked.
             EditorApplication.isPlaying = true;
+            EditorApplication.Step();
             break;
         case "click":
             // As the event system does for a click on an active button.

@@ -18,6 +18,14 @@ public class MENU_MenuController : MonoBehaviour
     [SerializeField] private Button exitButton;
     [SerializeField] private GameObject settingsPanel;
 
+    /// <summary>
+    /// Wires the buttons and the panel that the menu item set on this controller.
+    /// </summary>
+    private void Start()
+    {
+        SetupButtons(startGameButton, continueGameButton, settingsButton, exitButton, settingsPanel);
+    }
+
     public void SetupButtons(Button start, Button cont, Button settings, Button exit, GameObject settingsPnl)
     {
         settingsPanel = settingsPnl;

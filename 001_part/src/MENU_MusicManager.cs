@@ -8,6 +8,19 @@ using UnityEngine;
 /// </summary>
 public class MENU_MusicManager : MonoBehaviour
 {
+    /// <summary>
+    /// The looping clip, loaded by name from a Resources folder.
+    /// </summary>
+    private const string MusicResource = "MENU_Music";
+
+    private void Awake()
+    {
+        AudioSource source = gameObject.AddComponent<AudioSource>();
+        source.clip = Resources.Load<AudioClip>(MusicResource);
+        source.loop = true;
+        source.Play();
+    }
+
     public static void EnsureExists()
     {
         // Only one manager should exist, so an existing one, in any scene, is kept.
