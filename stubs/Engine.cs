@@ -45,7 +45,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One frame: Start for the new, then Update, then the coroutines waiting on `yield return null`.
+        /// One frame: Start for the new, then Update, LateUpdate, then the coroutines waiting on `yield return null`.
         /// </summary>
         internal static void Step()
         {
@@ -55,6 +55,7 @@ namespace UnityEngine
             var live = Behaviours().Where(b => b.enabled && b.awoken).ToArray();
             foreach (var b in live) if (b != null && !b.started) { b.started = true; b.Call("Start"); }
             foreach (var b in live) if (b != null) b.Call("Update");
+            foreach (var b in live) if (b != null) b.Call("LateUpdate");
             foreach (var b in live) if (b != null) b.RunCoroutines();
         }
 

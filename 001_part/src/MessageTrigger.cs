@@ -16,6 +16,16 @@ public class MESSAGE_ProximityTrigger : MonoBehaviour
     /// When set, the message should fire only on the first approach.
     /// </summary>
     [SerializeField] public bool showOnce;
+
+    private bool hasShown;
+
+    private void OnTriggerEnter2D(Collider2D other)
+    {
+        if (!other.CompareTag("Player") || (showOnce && hasShown)) return;
+
+        hasShown = true;
+        MESSAGE_BoxManager.Show(message);
+    }
 }
 
 /// <summary>
@@ -26,4 +36,43 @@ public class MESSAGE_InteractionTrigger : MonoBehaviour
     [SerializeField] [TextArea(2, 5)] public string message;
 
     [SerializeField] public bool showOnce;
+
+    private bool playerInside;
+    private bool hasShown;
+
+    private bool CanShow => !showOnce || !hasShown;
+
+    private void OnTriggerEnter2D(Collider2D other)
+    {
+        if (!other.CompareTag("Player")) return;
+
+        playerInside = true;
+        if (CanShow) MESSAGE_BoxManager.ShowPrompt();
+    }
+
+    private void OnTriggerExit2D(Collider2D other)
+    {
+        if (!other.CompareTag("Player")) return;
+
+        playerInside = false;
+        MESSAGE_BoxManager.HidePrompt();
+    }
+
+    private void Update()
+    {
+        if (!playerInside || !CanShow || MESSAGE_BoxManager.IsShowingMessage
+            || !Keyboard.current.eKey.wasPressedThisFrame) return;
+
+        hasShown = true;
+        MESSAGE_BoxManager.HidePrompt();
+        MESSAGE_BoxManager.Show(message, OnMessageClosed);
+    }
+
+    /// <summary>
+    /// The prompt comes back while the player is still inside and the message may show again.
+    /// </summary>
+    private void OnMessageClosed()
+    {
+        if (playerInside && CanShow) MESSAGE_BoxManager.ShowPrompt();
+    }
 }
