@@ -85,6 +85,7 @@ public class MainMenuTests : EditorTest
         Frames(5);
 
         Assert.InRange(stars[0].anchorMin.x, 0.9f, 1f);
-        Assert.True(stars.Skip(1).Select((star, i) => before[i + 1] - star.anchorMin.x).Where(moved => moved > 0f).Distinct().Count() > 1);
+        float[] moved = stars.Skip(1).Select((star, i) => before[i + 1] - star.anchorMin.x).Where(step => step > 0f).ToArray();
+        Assert.True(moved.Max() - moved.Min() > 0.001f);
     }
 }
