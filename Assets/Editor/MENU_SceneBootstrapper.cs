@@ -280,9 +280,8 @@ public class MENU_SceneBootstrapper
             "Assets/Sprites/green mask-captain mask.png"
         };
 
-        // The four anchors line up by index with maskPaths. The fixed size 4 here and in the loop
-        // below assumes exactly four mask paths.
-        var maskRTs = new RectTransform[4];
+        // The four anchors line up by index with maskPaths.
+        var maskRTs = new RectTransform[maskPaths.Length];
         Vector2[] anchors = new Vector2[]
         {
             new Vector2(0.1f, 0.65f),  // Left upper
@@ -314,8 +313,8 @@ public class MENU_SceneBootstrapper
         }
 
         var maskProp = serializedShowcase.FindProperty("maskTransforms");
-        maskProp.arraySize = 4;
-        for (int i = 0; i < 4; i++)
+        maskProp.arraySize = maskRTs.Length;
+        for (int i = 0; i < maskRTs.Length; i++)
         {
             maskProp.GetArrayElementAtIndex(i).objectReferenceValue = maskRTs[i];
         }

@@ -36,7 +36,7 @@ public partial class MENU_GameHUD : MonoBehaviour
   /// </summary>
   public static Image GetMaskIconImage(int maskIndex)
   {
-    if (openHud == null || maskIndex < 0 || maskIndex >= 4) return null;
+    if (openHud == null || maskIndex < 0 || maskIndex >= openHud.maskIcons.Length) return null;
     return openHud.maskIcons[maskIndex];
   }
 
