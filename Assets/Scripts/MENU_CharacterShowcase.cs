@@ -44,10 +44,9 @@ public class MENU_CharacterShowcase : MonoBehaviour
         walkFrames = frames;
 
         if (walkFrames != null && walkFrames.Length > 0) {
-            var animComp = GetComponent<Image>();
             // The Animator is only fetched when an Image is present and there are at least two
             // frames to cycle.
-            if (animComp != null && walkFrames.Length > 1) {
+            if (GetComponent<Image>() != null && walkFrames.Length > 1) {
                 walkAnimator = GetComponent<Animator>();
             }
         }

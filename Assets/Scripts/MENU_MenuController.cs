@@ -47,8 +47,7 @@ public class MENU_MenuController : MonoBehaviour
     {
         if (settingsPanel != null)
         {
-            bool show = !settingsPanel.activeSelf;
-            settingsPanel.SetActive(show);
+            settingsPanel.SetActive(!settingsPanel.activeSelf);
         }
     }
     public void OnExit()
